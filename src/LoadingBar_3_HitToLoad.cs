@@ -1,0 +1,34 @@
+using UnityEngine;
+
+public class LoadingBar_3_HitToLoad : LoadingBar
+{
+    [Header("Custom Properties")]
+    public float totalTime;
+    float repairTimer;
+    bool isComplete = false;
+
+    public AudioSource contactSound;
+
+    public override void OnStart()
+    {
+    }
+
+    public override void OnUpdate()
+    {
+        if(isComplete)
+        {
+            SetLoadingValue(GetLoadingValue() + 1 / totalTime * Time.deltaTime);
+            GameManager.Instances.levelManager.UpdateBarValue(0, GetLoadingValue());
+        }
+    }
+
+    public void OnCollisionEnter(Collision other)
+    {
+        
+    }
+
+    public void OnCompleted()
+    {
+        isComplete = true;
+    }
+}

@@ -1,0 +1,110 @@
+using UnityEngine;
+
+public class PlayerManager : MonoBehaviour
+{
+    public static PlayerManager Instances;
+
+    public static Vector2[] mpos = new Vector2[20];
+    public static Vector2[] lmpos = new Vector2[20];
+    public static Vector2 epos = new Vector2(-10,-10);
+
+
+	void Start()
+    {
+        Instances = this;
+        InitializeManager();
+    }
+
+    void InitializeManager()
+    {
+        DontDestroyOnLoad(this.gameObject);
+    }
+
+    void Update()
+    {
+        GetMousePosition();
+
+
+        CheckClicking();
+    }
+
+    void CheckClicking()
+    {
+        Eachmpos((mpos, lmpos, i) =>
+        {
+
+            if (mpos != epos && lmpos == epos)
+            {
+                GameObject gameObject = Utility.GetObjectByMousePosition(mpos);
+                Vector3 worldPosition = GameManager.currentCamera.ScreenToWorldPoint(new Vector3(mpos.x, mpos.y, 10));
+                if (gameObject != null && gameObject.gameObject.tag != "Wall")
+                {
+                    ClickedObjectDown(gameObject, worldPosition);
+                }
+            }
+
+            if (mpos == epos && lmpos != epos)
+            {
+                GameObject hitgameObject = Utility.GetObjectByMousePosition(mpos);
+                Vector3 worldPosition = GameManager.currentCamera.ScreenToWorldPoint(new Vector3(mpos.x, mpos.y, 10));
+                if (hitgameObject != null && hitgameObject.gameObject.tag != "Wall")
+                {
+                    ClickedObjectUp(hitgameObject, worldPosition);
+                }
+            }
+        });
+    }
+
+
+    void ClickedObjectDown(GameObject gameObject,Vector3 worldPosition)
+    {
+        if(GameManager.Instances.levelManager != null)
+        {
+            GameManager.Instances.levelManager.ClickedObjectDown(gameObject, worldPosition);
+        }
+    }
+
+    void ClickedObjectUp(GameObject gameObject, Vector3 worldPosition)
+    {
+        if (GameManager.Instances.levelManager != null)
+        {
+            GameManager.Instances.levelManager.ClickedObjectUp(gameObject, worldPosition);
+        }
+    }
+
+    
+    public static void Eachmpos(System.Action<Vector2, Vector2, int> action)
+    {
+        for (int i = 0; i < mpos.Length; i++)
+        {
+            action(mpos[i], lmpos[i], i);
+        }
+    }
+
+    void GetMousePosition()
+    {
+        for (int i = 0; i < mpos.Length; i++)
+        {
+            lmpos[i] = mpos[i];
+        }
+
+        for (int i = 0; i < mpos.Length; i++)
+        {
+            mpos[i] = epos;
+        }
+
+        if (Input.GetMouseButton(0))
+        {
+            mpos[0] = new Vector2(Input.mousePosition.x, Input.mousePosition.y);
+        }
+
+        for (int i = 0; i < Input.touchCount; i++)
+        {
+            if (i >= mpos.Length)
+            {
+                break;
+            }
+            mpos[i] = new Vector2(Input.GetTouch(i).position.x, Input.GetTouch(i).position.y);
+        }
+    }
+}
