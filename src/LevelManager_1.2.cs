@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class LevelManager_1 : LevelManager
+public class LevelManager_1_2 : LevelManager
 {
 	GameObject holdingObject;
 	Vector3 holdingPosition;

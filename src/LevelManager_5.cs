@@ -46,6 +46,10 @@ public class LevelManager_5 : LevelManager
 			holdingObject = gameObject;
 			UIManager.Instances.SetDragging();
 		}
+		if(gameObject.GetComponent<WaterSplash>() != null)
+		{
+			gameObject.GetComponent<WaterSplash>().OnClicked();
+		}
 	}
 
 	public override void ClickedObjectUp(GameObject gameObject, Vector3 worldPosition)

@@ -24,7 +24,11 @@ public class LoadingBar_3_HitToLoad : LoadingBar
 
     public void OnCollisionEnter(Collision other)
     {
-        
+        if(other.gameObject.CompareTag(TAG.Hitter))
+        {
+            ((LevelManager_3)GameManager.Instances.levelManager).OnConnected();
+            contactSound.Play();
+        }
     }
 
     public void OnCompleted()

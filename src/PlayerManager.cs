@@ -45,7 +45,7 @@ public class PlayerManager : MonoBehaviour
 
             if (mpos == epos && lmpos != epos)
             {
-                GameObject hitgameObject = Utility.GetObjectByMousePosition(mpos);
+                GameObject hitgameObject = Utility.GetObjectByMousePosition(lmpos);
                 Vector3 worldPosition = GameManager.currentCamera.ScreenToWorldPoint(new Vector3(mpos.x, mpos.y, 10));
                 if (hitgameObject != null && hitgameObject.gameObject.tag != "Wall")
                 {
