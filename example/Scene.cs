@@ -168,6 +168,7 @@ public static class Scene
     {
         GameObject root = Prefab("Level6");
         LevelManager_6 manager = root.AddComponent<LevelManager_6>();
+        manager.loadingText = Text(root, "LoadingText", "Loading...", 0, 2);
         manager.rotateObject = Make("Monitor", root, 0, 0, 0);
         manager.rotateObject.transform.localEulerAngles = new Vector3(20, 30, 0);
         return root;
