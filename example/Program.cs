@@ -14,15 +14,15 @@ public static class Program
         while ((line = Console.ReadLine()) != null)
         {
             string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-            float[] numbers = words.Skip(1).Select(word => float.Parse(word)).ToArray();
+            float Number(int i) => float.Parse(words[i + 1]);
             switch (words.FirstOrDefault())
             {
                 case "down":
                     Input.mouseHeld = true;
-                    Input.mousePosition = new Vector3(numbers[0], numbers[1], 0);
+                    Input.mousePosition = new Vector3(Number(0), Number(1), 0);
                     break;
                 case "touch":
-                    Input.touches = Enumerable.Range(0, numbers.Length / 2).Select(i => new Touch { position = new Vector2(numbers[2 * i], numbers[2 * i + 1]) }).ToArray();
+                    Input.touches = Enumerable.Range(0, (words.Length - 1) / 2).Select(i => new Touch { position = new Vector2(Number(2 * i), Number(2 * i + 1)) }).ToArray();
                     break;
                 case "key":
                     Input.keysHeld.Add(Enum.Parse<KeyCode>(words[1]));
@@ -33,7 +33,7 @@ public static class Program
                     Input.keysHeld.Clear();
                     break;
                 case "wait":
-                    for (int i = 0; i < Math.Max(1, Math.Round(numbers[0] / Time.deltaTime)); i++)
+                    for (int i = 0; i < Math.Max(1, Math.Round(Number(0) / Time.deltaTime)); i++)
                     {
                         Engine.Frame();
                     }

@@ -5,6 +5,8 @@ using UnityEngine.UI;
 // The screen camera sees 1000 x 600 pixels, 100 a unit, its centre on the level's origin (0, 0, -30).
 public static class Scene
 {
+    public static GameObject[] room;
+
     public static GameManager Build(int level)
     {
         GameObject work = Make("WorkCamera", null, 0, 1, -10);
@@ -32,12 +34,11 @@ public static class Scene
         game.cameraZoomInPosition = new Vector3(0, 1, -10);
         game.cameraZoomOutPosition = new Vector3(0, 1, -20);
 
-        Make("Bot", null, 0, 0, 10).AddComponent<BotRotate>();
-        Box(Make("Box", null, 3, 0, 10), 1, 1, 1).gameObject.AddComponent<BoxControl>();
-        GameObject falling = Make("FallingBox", null, 3, 2, 10);
-        Box(falling, 1, 1, 1);
-        Body(falling, 0).useGravity = true;
-        falling.AddComponent<BoxUpdate>();
+        room = new[] { Make("Bot", null, 0, 0, 10), Make("Box", null, 3, 0, 10), Make("FallingBox", null, 3, 2, 10) };
+        room[0].AddComponent<BotRotate>();
+        Box(room[1], 1, 1, 1).gameObject.AddComponent<BoxControl>();
+        Box(room[2], 1, 1, 1).gameObject.AddComponent<BoxUpdate>();
+        Body(room[2], 0).useGravity = true;
         return game;
     }
 

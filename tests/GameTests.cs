@@ -285,9 +285,13 @@ public class GameTests
         var output = new StringWriter();
         Console.SetOut(output);
         Play(6);
+        Assert.Equal(5, Scene.room[0].transform.localEulerAngles.y);
         Input.keysHeld.Add(KeyCode.W);
         Run(1);
         Console.SetOut(console);
+        Assert.Equal(55, Scene.room[0].transform.localEulerAngles.y);
+        Assert.Equal(50, Scene.room[1].transform.localEulerAngles.y);
+        Assert.Equal(50, Scene.room[2].transform.localEulerAngles.y);
         Assert.Contains("Hit!!FallingBox", output.ToString());
         Assert.Contains("Hit!!Box", output.ToString());
     }

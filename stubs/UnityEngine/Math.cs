@@ -71,7 +71,7 @@ namespace UnityEngine
 
     public static class Mathf
     {
-        public static float Clamp01(float t) => Math.Clamp(t, 0, 1);
+        internal static float Clamp01(float t) => Math.Clamp(t, 0, 1);
         public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp01(t);
         public static float Sign(float f) => f >= 0 ? 1 : -1;
 
