@@ -65,7 +65,7 @@ public static class Scene
         manager.bar = bar.gameObject;
 
         GameObject monster = Prefab("Monster");
-        Box(monster, 0.5f, 0.5f, 0.5f);
+        Box(monster, 0.5f, 0.5f, 1.2f);
         Body(monster, 0);
         EatingMonster eating = monster.AddComponent<EatingMonster>();
         eating.walkingSpeed = 1;

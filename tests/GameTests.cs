@@ -164,13 +164,12 @@ public class GameTests
         LevelManager_1 manager = (LevelManager_1)game.levelManager;
         GameObject monster = null;
         RunUntil(() => (monster = manager.enemyList.Find(m => m.GetComponent<Collider>().enabled
-            && Math.Abs(m.transform.position.x) < 4.5f && Math.Abs(m.transform.position.y) < 2.5f
-            && (Math.Abs(m.transform.position.x) > 2.5f || Math.Abs(m.transform.position.y) > 0.5f))) != null, 10);
+            && Math.Abs(m.transform.position.x) < 4.5f && Math.Abs(m.transform.position.y) < 2.5f)) != null, 10);
         Click(ScreenOf(monster));
         Assert.Null(monster.GetComponent<EatingMonster>());
         for (int i = 0; i < 300 && GameManager.startedLevel; i++)
         {
-            Click(new Vector2(500, 300));
+            Click(new Vector2(320, 300));
         }
         Assert.True(Bars[0] >= 1);
         Run(3);
