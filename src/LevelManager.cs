@@ -21,8 +21,8 @@ public class LevelManager : MonoBehaviour
         PlayerManager.Eachmpos((mpos, lmpos, i) => {
             if (mpos == PlayerManager.epos && lmpos != PlayerManager.epos)
             {
-                Vector3 worldPoint = GameManager.currentCamera.ScreenToWorldPoint(new Vector3(mpos.x, mpos.y, 10));
-                OnMouseUpPosition(mpos, worldPoint);
+                Vector3 worldPoint = GameManager.currentCamera.ScreenToWorldPoint(new Vector3(lmpos.x, lmpos.y, 10));
+                OnMouseUpPosition(lmpos, worldPoint);
 
                 OnMouseUpPositionLast(mpos, lmpos);
             }

@@ -46,7 +46,7 @@ public class PlayerManager : MonoBehaviour
             if (mpos == epos && lmpos != epos)
             {
                 GameObject hitgameObject = Utility.GetObjectByMousePosition(lmpos);
-                Vector3 worldPosition = GameManager.currentCamera.ScreenToWorldPoint(new Vector3(mpos.x, mpos.y, 10));
+                Vector3 worldPosition = GameManager.currentCamera.ScreenToWorldPoint(new Vector3(lmpos.x, lmpos.y, 10));
                 if (hitgameObject != null && hitgameObject.gameObject.tag != "Wall")
                 {
                     ClickedObjectUp(hitgameObject, worldPosition);

@@ -76,9 +76,15 @@ public class GameTests
         Play(4);
         Input.touches = new[] { new Touch { position = ScreenOf(Find("LoadingBar0")) }, new Touch { position = ScreenOf(Find("LoadingBar8")) } };
         Run(0.04f);
+        TextWriter console = Console.Out;
+        var output = new StringWriter();
+        Console.SetOut(output);
         Input.touches = new Touch[0];
         Run(0.04f);
+        Console.SetOut(console);
         Assert.Equal(new float[] { 1, 0, 1, 0, 0, 1, 1, 1, 0 }, Bars);
+        Assert.Contains("Mosue Up Position (-2.50, 1.50, -30.00)", output.ToString());
+        Assert.Contains("Mosue Up Position (2.50, -1.50, -30.00)", output.ToString());
     }
 
     [Fact]
