@@ -39,7 +39,7 @@ public static class Program
                     }
                     LevelManager manager = game.levelManager;
                     string bars = manager != null && manager.barValues != null ? string.Join(" ", manager.barValues.Select(value => value.ToString("0.00"))) : "-";
-                    Console.WriteLine($"t={Time.time:0.00} level={game.level} started={GameManager.startedLevel} bars=[{bars}] cursor={UIManager.Instances.cursor.GetComponent<SpriteRenderer>().sprite.name} cover={UIManager.Instances.transitCover.color.a:0.00}");
+                    Console.WriteLine($"t={Time.time:0.00} level={game.level} started={GameManager.startedLevel} bars=[{bars}] cursor={UIManager.Instance.cursor.GetComponent<SpriteRenderer>().sprite.name} cover={UIManager.Instance.transitCover.color.a:0.00}");
                     break;
                 case null:
                     break;

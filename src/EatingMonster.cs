@@ -55,7 +55,7 @@ public class EatingMonster : MonoBehaviour
 
     void UpdateMovement()
     {
-        Vector3 targetPos = targetPosition + ((LevelManager_1)GameManager.Instances.levelManager).bar.transform.position;
+        Vector3 targetPos = targetPosition + ((LevelManager_1)GameManager.Instance.levelManager).bar.transform.position;
 
         GetComponent<Rigidbody>().velocity = (targetPos - transform.position).normalized * walkingSpeed;
 

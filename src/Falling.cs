@@ -17,7 +17,7 @@ public class Falling : MonoBehaviour
     {
         if(other.gameObject.name == "Loading")
         {
-            GameManager.Instances.levelManager.GameOver();
+            GameManager.Instance.levelManager.GameOver();
         }
     }
 }

@@ -4,7 +4,7 @@ using UnityEngine;
 
 public class GameManager : MonoBehaviour
 {
-    public static GameManager Instances;
+    public static GameManager Instance;
 
     public enum CameraType
     {
@@ -33,7 +33,7 @@ public class GameManager : MonoBehaviour
 
     void Start()
     {
-        Instances = this;
+        Instance = this;
         SetCamera(1);
 
         InitializeManager();
@@ -111,7 +111,7 @@ public class GameManager : MonoBehaviour
         float timer = Time.time + startInterval;
         while (timer > Time.time)
         {
-            UIManager.Instances.transitCover.color = UIManager.Instances.transitColor + new Color(0, 0, 0, Mathf.SmoothStep(0, 1, 1 - (timer - Time.time) / startInterval));
+            UIManager.Instance.transitCover.color = UIManager.Instance.transitColor + new Color(0, 0, 0, Mathf.SmoothStep(0, 1, 1 - (timer - Time.time) / startInterval));
             yield return 0;
         }
 
@@ -120,7 +120,7 @@ public class GameManager : MonoBehaviour
         timer = Time.time + startInterval;
         while (timer > Time.time)
         {
-            UIManager.Instances.transitCover.color = UIManager.Instances.transitColor + new Color(0, 0, 0, Mathf.SmoothStep(1, 0, 1 - (timer - Time.time) / startInterval));
+            UIManager.Instance.transitCover.color = UIManager.Instance.transitColor + new Color(0, 0, 0, Mathf.SmoothStep(1, 0, 1 - (timer - Time.time) / startInterval));
             yield return 0;
         }
 
@@ -147,7 +147,7 @@ public class GameManager : MonoBehaviour
         float timer = Time.time + startInterval;
         while (timer > Time.time)
         {
-            UIManager.Instances.transitCover.color = UIManager.Instances.transitColor + new Color(0, 0, 0, Mathf.SmoothStep(0, 1, 1 - (timer - Time.time) / startInterval));
+            UIManager.Instance.transitCover.color = UIManager.Instance.transitColor + new Color(0, 0, 0, Mathf.SmoothStep(0, 1, 1 - (timer - Time.time) / startInterval));
             yield return 0;
         }
 
@@ -162,7 +162,7 @@ public class GameManager : MonoBehaviour
         timer = Time.time + startInterval;
         while (timer > Time.time)
         {
-            UIManager.Instances.transitCover.color = UIManager.Instances.transitColor + new Color(0, 0, 0, Mathf.SmoothStep(1, 0, 1 - (timer - Time.time) / startInterval));
+            UIManager.Instance.transitCover.color = UIManager.Instance.transitColor + new Color(0, 0, 0, Mathf.SmoothStep(1, 0, 1 - (timer - Time.time) / startInterval));
             Camera.main.transform.position = Vector3.Lerp(cameraZoomInPosition, cameraZoomOutPosition, Mathf.SmoothStep(1, 0, 1 - (timer - Time.time) / startInterval));
             yield return 0;
         }
@@ -197,7 +197,7 @@ public class GameManager : MonoBehaviour
         timer = Time.time + startInterval;
         while (timer > Time.time)
         {
-            UIManager.Instances.transitCover.color = UIManager.Instances.transitColor + new Color(0, 0, 0, Mathf.SmoothStep(0, 1, 1 - (timer - Time.time) / startInterval));
+            UIManager.Instance.transitCover.color = UIManager.Instance.transitColor + new Color(0, 0, 0, Mathf.SmoothStep(0, 1, 1 - (timer - Time.time) / startInterval));
             Camera.main.transform.position = Vector3.Lerp(cameraZoomOutPosition, cameraZoomInPosition, Mathf.SmoothStep(1, 0, 1 - (timer - Time.time) / startInterval));
             yield return 0;
         }
@@ -208,7 +208,7 @@ public class GameManager : MonoBehaviour
         timer = Time.time + startInterval;
         while (timer > Time.time)
         {
-            UIManager.Instances.transitCover.color = UIManager.Instances.transitColor + new Color(0, 0, 0, Mathf.SmoothStep(1, 0, 1 - (timer - Time.time) / startInterval));
+            UIManager.Instance.transitCover.color = UIManager.Instance.transitColor + new Color(0, 0, 0, Mathf.SmoothStep(1, 0, 1 - (timer - Time.time) / startInterval));
             yield return 0;
         }
 

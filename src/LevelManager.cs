@@ -91,12 +91,12 @@ public class LevelManager : MonoBehaviour
         {
             loadingText.text = "Complete";
         }
-        GameManager.Instances.EndLevel();
+        GameManager.Instance.EndLevel();
     }
 
     public void GameOver()
     {
-        GameManager.Instances.RestartLevel();
+        GameManager.Instance.RestartLevel();
     }
 
     public virtual void UpdateBarValue(int index, float value)

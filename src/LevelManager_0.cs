@@ -40,7 +40,7 @@ public class LevelManager_0 : LevelManager
         print("Clicked " + gameObject.name);
         holdingObject = gameObject;
 
-        UIManager.Instances.SetDragging();
+        UIManager.Instance.SetDragging();
     }
 
     public override void ClickedObjectUp(GameObject gameObject, Vector3 worldPosition)

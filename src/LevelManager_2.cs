@@ -28,11 +28,11 @@ public class LevelManager_2 : LevelManager
         bool isMaxTo1 = false;
         for (int i = 0; i < barAmount; i++)
         {
-            if(GameManager.Instances.levelManager.GetBarValue(i) == 0)
+            if(GameManager.Instance.levelManager.GetBarValue(i) == 0)
             {
                 isMinimumTo0 = true;
             }
-            if (GameManager.Instances.levelManager.GetBarValue(i) == 1)
+            if (GameManager.Instance.levelManager.GetBarValue(i) == 1)
             {
                 isMaxTo1 = true;
             }

@@ -44,7 +44,7 @@ public class LevelManager_5 : LevelManager
 		if(gameObject.name  == "Loading")
         {
 			holdingObject = gameObject;
-			UIManager.Instances.SetDragging();
+			UIManager.Instance.SetDragging();
 		}
 		if(gameObject.GetComponent<WaterSplash>() != null)
 		{

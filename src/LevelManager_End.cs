@@ -53,7 +53,7 @@ public class LevelManager_End : LevelManager
 
 
 		holdingObject = gameObject;
-		UIManager.Instances.SetDragging();
+		UIManager.Instance.SetDragging();
 	}
 
 	public override void ClickedObjectUp(GameObject gameObject, Vector3 worldPosition)

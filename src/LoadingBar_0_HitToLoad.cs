@@ -20,7 +20,7 @@ public class LoadingBar_0_HitToLoad : LoadingBar
         if(repairTimer > Time.time)
         {
             SetLoadingValue(GetLoadingValue() + 1 / totalTime * Time.deltaTime);
-            GameManager.Instances.levelManager.UpdateBarValue(0, GetLoadingValue());
+            GameManager.Instance.levelManager.UpdateBarValue(0, GetLoadingValue());
         }
     }
 

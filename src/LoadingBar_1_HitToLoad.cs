@@ -14,7 +14,7 @@ public class LoadingBar_1_HitToLoad : LoadingBar
     {
         repairTimer = Time.time + Random.Range(0.2f, 0.3f);
         SetLoadingValue(0.02f);
-        GameManager.Instances.levelManager.UpdateBarValue(0, GetLoadingValue());
+        GameManager.Instance.levelManager.UpdateBarValue(0, GetLoadingValue());
     }
 
     public override void OnUpdate()
@@ -22,14 +22,14 @@ public class LoadingBar_1_HitToLoad : LoadingBar
         if (repairTimer > Time.time)
         {
             SetLoadingValue(GetLoadingValue() + 1 / totalTime * Time.deltaTime);
-            GameManager.Instances.levelManager.UpdateBarValue(0, GetLoadingValue());
+            GameManager.Instance.levelManager.UpdateBarValue(0, GetLoadingValue());
         }
     }
 
     public void OnDamaged()
     {
         SetLoadingValue(GetLoadingValue() - 0.02f);
-        GameManager.Instances.levelManager.UpdateBarValue(0, GetLoadingValue());
+        GameManager.Instance.levelManager.UpdateBarValue(0, GetLoadingValue());
         damagedSound.Play();
     }
 

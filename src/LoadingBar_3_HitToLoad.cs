@@ -18,7 +18,7 @@ public class LoadingBar_3_HitToLoad : LoadingBar
         if(isComplete)
         {
             SetLoadingValue(GetLoadingValue() + 1 / totalTime * Time.deltaTime);
-            GameManager.Instances.levelManager.UpdateBarValue(0, GetLoadingValue());
+            GameManager.Instance.levelManager.UpdateBarValue(0, GetLoadingValue());
         }
     }
 
@@ -26,7 +26,7 @@ public class LoadingBar_3_HitToLoad : LoadingBar
     {
         if(other.gameObject.CompareTag(TAG.Hitter))
         {
-            ((LevelManager_3)GameManager.Instances.levelManager).OnConnected();
+            ((LevelManager_3)GameManager.Instance.levelManager).OnConnected();
             contactSound.Play();
         }
     }

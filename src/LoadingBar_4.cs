@@ -68,7 +68,7 @@ public class LoadingBar_4 : LoadingBar
             StartCoroutine("ShakeBar");
         }
 
-        GameManager.Instances.levelManager.UpdateBarValue(LoadingBarID, GetLoadingValue());
+        GameManager.Instance.levelManager.UpdateBarValue(LoadingBarID, GetLoadingValue());
     }
 
     IEnumerator ShakeBar()

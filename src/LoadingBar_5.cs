@@ -13,7 +13,7 @@ public class LoadingBar_5 : LoadingBar
         if(sucking)
         {
             SetLoadingValue(GetLoadingValue() + 1 / totalTime * Time.deltaTime);
-            GameManager.Instances.levelManager.UpdateBarValue(0, GetLoadingValue());
+            GameManager.Instance.levelManager.UpdateBarValue(0, GetLoadingValue());
         }
     }
 }

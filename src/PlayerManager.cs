@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class PlayerManager : MonoBehaviour
 {
-    public static PlayerManager Instances;
+    public static PlayerManager Instance;
 
     public static Vector2[] mpos = new Vector2[20];
     public static Vector2[] lmpos = new Vector2[20];
@@ -11,7 +11,7 @@ public class PlayerManager : MonoBehaviour
 
 	void Start()
     {
-        Instances = this;
+        Instance = this;
         InitializeManager();
     }
 
@@ -58,17 +58,17 @@ public class PlayerManager : MonoBehaviour
 
     void ClickedObjectDown(GameObject gameObject,Vector3 worldPosition)
     {
-        if(GameManager.Instances.levelManager != null)
+        if(GameManager.Instance.levelManager != null)
         {
-            GameManager.Instances.levelManager.ClickedObjectDown(gameObject, worldPosition);
+            GameManager.Instance.levelManager.ClickedObjectDown(gameObject, worldPosition);
         }
     }
 
     void ClickedObjectUp(GameObject gameObject, Vector3 worldPosition)
     {
-        if (GameManager.Instances.levelManager != null)
+        if (GameManager.Instance.levelManager != null)
         {
-            GameManager.Instances.levelManager.ClickedObjectUp(gameObject, worldPosition);
+            GameManager.Instance.levelManager.ClickedObjectUp(gameObject, worldPosition);
         }
     }
 

@@ -23,7 +23,7 @@ public class SmallBar : MonoBehaviour
     {
         transform.Find("Content").gameObject.SetActive(true);
 
-        GameManager.Instances.levelManager.UpdateBarValue(id,1);
+        GameManager.Instance.levelManager.UpdateBarValue(id,1);
 
         gameObject.layer = 0;
 
@@ -39,7 +39,7 @@ public class SmallBar : MonoBehaviour
             Physics.IgnoreCollision(newSmallBar.GetComponent<Collider>(), transform.GetComponent<Collider>());
             Physics.IgnoreCollision(other.gameObject.GetComponent<Collider>(), transform.GetComponent<Collider>());
 
-            GameManager.Instances.levelManager.UpdateBarValue(id, 0);
+            GameManager.Instance.levelManager.UpdateBarValue(id, 0);
 
             transform.Find("Content").gameObject.SetActive(false);
 

@@ -3,7 +3,7 @@ using UnityEngine.UI;
 
 public class UIManager : MonoBehaviour
 {
-    public static UIManager Instances;
+    public static UIManager Instance;
 
     public Image transitCover;
     public Color transitColor;
@@ -15,7 +15,7 @@ public class UIManager : MonoBehaviour
 
 	void Start()
     {
-        Instances = this;
+        Instance = this;
 	}
 
 

@@ -67,7 +67,7 @@ public class GameTests
         Assert.IsType<LevelManager_3>(game.levelManager);
         Assert.Equal(new Vector3(0, 0, -30), game.currentLevel.transform.position);
         Assert.True(GameManager.startedLevel && !Cursor.visible);
-        Assert.True(PlayerManager.Instances != null && UIManager.Instances != null);
+        Assert.True(PlayerManager.Instance != null && UIManager.Instance != null);
     }
 
     [Fact]
@@ -91,14 +91,14 @@ public class GameTests
     public void CursorFollowsTheMouseAndShowsItsState()
     {
         Play(7);
-        SpriteRenderer cursor = UIManager.Instances.cursor.GetComponent<SpriteRenderer>();
+        SpriteRenderer cursor = UIManager.Instance.cursor.GetComponent<SpriteRenderer>();
         Down(new Vector2(900, 550));
-        Assert.Equal(new Vector3(4, 2.5f, -30), UIManager.Instances.cursor.transform.position);
-        Assert.Same(UIManager.Instances.cursorClicked, cursor.sprite);
+        Assert.Equal(new Vector3(4, 2.5f, -30), UIManager.Instance.cursor.transform.position);
+        Assert.Same(UIManager.Instance.cursorClicked, cursor.sprite);
         Up();
-        Assert.Same(UIManager.Instances.cursorOriginal, cursor.sprite);
+        Assert.Same(UIManager.Instance.cursorOriginal, cursor.sprite);
         Down(ScreenOf(Find("Box")));
-        Assert.Same(UIManager.Instances.cursorDragging, cursor.sprite);
+        Assert.Same(UIManager.Instance.cursorDragging, cursor.sprite);
     }
 
     [Fact]
@@ -115,7 +115,7 @@ public class GameTests
         bool covered = false, zoomed = false;
         RunUntil(() =>
         {
-            covered |= UIManager.Instances.transitCover.color.a > 0.99f;
+            covered |= UIManager.Instance.transitCover.color.a > 0.99f;
             zoomed |= GameManager.currentCamera == game.cameras[0] && Camera.main == game.cameras[0];
             return GameManager.startedLevel;
         }, 12);
@@ -124,7 +124,7 @@ public class GameTests
         Assert.IsType<LevelManager_End>(game.levelManager);
         Assert.True(game.computerGroup.transform.position.x < -19.9f);
         Assert.Same(game.cameras[1], GameManager.currentCamera);
-        Assert.True(UIManager.Instances.transitCover.color.a < 0.01f);
+        Assert.True(UIManager.Instance.transitCover.color.a < 0.01f);
     }
 
     [Fact]
