@@ -92,9 +92,9 @@ public class GameManager : MonoBehaviour
     {
         if(cameraIndex != newCamera)
         {
-            cameras[cameraIndex].transform.gameObject.SetActive(false);
+            cameras[cameraIndex].gameObject.SetActive(false);
             cameraIndex = newCamera;
-            cameras[cameraIndex].transform.gameObject.SetActive(true);
+            cameras[cameraIndex].gameObject.SetActive(true);
 
             currentCamera = cameras[cameraIndex];
         }

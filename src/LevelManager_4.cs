@@ -37,7 +37,7 @@ public class LevelManager_4 : LevelManager
         {
             for (int i = 0; i < loadingBars.Length; i++)
             {
-                loadingBars[i].GetComponent<TextMesh>().text = "Complete";
+                loadingBars[i].text = "Complete";
             }
             CompleteLevel();
         }

@@ -35,11 +35,11 @@ public class PlayerManager : MonoBehaviour
 
             if (mpos != epos && lmpos == epos)
             {
-                GameObject gameObject = Utility.GetObjectByMousePosition(mpos);
+                GameObject hitgameObject = Utility.GetObjectByMousePosition(mpos);
                 Vector3 worldPosition = GameManager.currentCamera.ScreenToWorldPoint(new Vector3(mpos.x, mpos.y, 10));
-                if (gameObject != null && gameObject.gameObject.tag != "Wall")
+                if (hitgameObject != null && hitgameObject.tag != "Wall")
                 {
-                    ClickedObjectDown(gameObject, worldPosition);
+                    ClickedObjectDown(hitgameObject, worldPosition);
                 }
             }
 
@@ -47,7 +47,7 @@ public class PlayerManager : MonoBehaviour
             {
                 GameObject hitgameObject = Utility.GetObjectByMousePosition(lmpos);
                 Vector3 worldPosition = GameManager.currentCamera.ScreenToWorldPoint(new Vector3(lmpos.x, lmpos.y, 10));
-                if (hitgameObject != null && hitgameObject.gameObject.tag != "Wall")
+                if (hitgameObject != null && hitgameObject.tag != "Wall")
                 {
                     ClickedObjectUp(hitgameObject, worldPosition);
                 }
@@ -95,7 +95,7 @@ public class PlayerManager : MonoBehaviour
 
         if (Input.GetMouseButton(0))
         {
-            mpos[0] = new Vector2(Input.mousePosition.x, Input.mousePosition.y);
+            mpos[0] = Input.mousePosition;
         }
 
         for (int i = 0; i < Input.touchCount; i++)
@@ -104,7 +104,7 @@ public class PlayerManager : MonoBehaviour
             {
                 break;
             }
-            mpos[i] = new Vector2(Input.GetTouch(i).position.x, Input.GetTouch(i).position.y);
+            mpos[i] = Input.GetTouch(i).position;
         }
     }
 }
