@@ -34,7 +34,7 @@ public class GameManager : MonoBehaviour
     void Start()
     {
         Instance = this;
-        SetCamera(1);
+        SetCamera(CameraType.ScreenCamera);
 
         InitializeManager();
         LoadLevel(level);
@@ -88,12 +88,12 @@ public class GameManager : MonoBehaviour
         }
     }
 
-    void SetCamera(int newCamera)
+    void SetCamera(CameraType newCamera)
     {
-        if(cameraIndex != newCamera)
+        if(cameraIndex != (int)newCamera)
         {
             cameras[cameraIndex].gameObject.SetActive(false);
-            cameraIndex = newCamera;
+            cameraIndex = (int)newCamera;
             cameras[cameraIndex].gameObject.SetActive(true);
 
             currentCamera = cameras[cameraIndex];
@@ -155,7 +155,7 @@ public class GameManager : MonoBehaviour
         computerGroup.transform.position = Vector3.zero;
 
         //camera zoom in
-        SetCamera(0);
+        SetCamera(CameraType.WorkCamera);
         wallGroup.SetActive(false);
         Camera.main.transform.position = cameraZoomInPosition;
 
@@ -203,7 +203,7 @@ public class GameManager : MonoBehaviour
         }
 
         wallGroup.SetActive(true);
-        SetCamera(1);
+        SetCamera(CameraType.ScreenCamera);
         //camera zoom out
         timer = Time.time + startInterval;
         while (timer > Time.time)

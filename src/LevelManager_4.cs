@@ -13,7 +13,7 @@ public class LevelManager_4 : LevelManager
 	{
 		barValues = new float[9];
 
-        for (int i = 0; i < 9; i++)
+        for (int i = 0; i < barValues.Length; i++)
         {
             if (i == 1 || i == 2 || i == 3 || i == 6 || i == 8)
             {
@@ -26,14 +26,14 @@ public class LevelManager_4 : LevelManager
     {
         float currentProgress = 0;
 
-        for (int i = 0; i < 9; i++)
+        for (int i = 0; i < barValues.Length; i++)
         {
             currentProgress += GetBarValue(i);
         }
 
         print(currentProgress);
 
-        if (currentProgress == 9)
+        if (currentProgress == barValues.Length)
         {
             for (int i = 0; i < loadingBars.Length; i++)
             {
