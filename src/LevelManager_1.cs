@@ -54,10 +54,10 @@ public class LevelManager_1 : LevelManager
     {
         GameObject newObject = Instantiate(enemyPrefab, Vector3.zero, Quaternion.identity);
 
-        Vector2 randomUnion = Random.insideUnitCircle.normalized;
+        Vector2 randomDirection = Random.insideUnitCircle.normalized;
         float spawnRange = 8f;
 
-        Vector3 targetPosition = new Vector3(0, 0, -30) + new Vector3(randomUnion.x, randomUnion.y, 0) * spawnRange;
+        Vector3 targetPosition = new Vector3(0, 0, -30) + new Vector3(randomDirection.x, randomDirection.y, 0) * spawnRange;
         newObject.transform.position = targetPosition;
         newObject.transform.parent = transform;
 
